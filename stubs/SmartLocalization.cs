@@ -1,0 +1,2 @@
+// Stand-in for the localization asset: the scripts name its namespace and call nothing in it.
+namespace SmartLocalization { }
