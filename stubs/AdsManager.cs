@@ -1,6 +1,6 @@
+// Stand-in for the ad service: shows nothing, records what it was asked to show.
 using System.Collections.Generic;
 
-// Stand-in for the ad service: shows nothing, records what it was asked to show.
 public static class AdsManager {
 	public static List<string> shown = new List<string>();
 	static bool videoReady;
