@@ -1,13 +1,14 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
 /// Plays the engine's part: starts at Title and reads one command a line from standard input, a
-/// script's public method with whole-number arguments (a click), "key escape", "wait N" or
-/// "load NAME", then shows what a player would see.
+/// script's public method with its arguments (a click), "toggle NAME", "key escape", "wait N" or
+/// "load NAME", then shows what a player would see and hear.
 /// </summary>
 public static class Program {
 
@@ -28,6 +29,10 @@ public static class Program {
 				KeyCode key;
 				if(Enum.TryParse(words[1], true, out key)) Engine.pressKey(key);
 				else Console.WriteLine("  no key " + words[1]);
+				// What the key did, a scene it loaded included, shows after one more frame, as a click's does.
+				Engine.frame();
+			} else if(words[0] == "toggle" && words.Length > 1 && flip(words[1])) {
+				Engine.frame();
 			} else if(words[0] == "load" && words.Length > 1) {
 				Application.LoadLevel(words[1]);
 				Engine.frame();
@@ -40,27 +45,44 @@ public static class Program {
 		}
 	}
 
-	// Calls the method on the first of the scene's scripts that has it, as a button would.
+	// Flips the scene's toggle of that name and runs the handler wired to it, ClickToggleNAME.
+	static bool flip(string name) {
+		GameObject go = Engine.sceneObjects.FirstOrDefault(o => o.name == name && o.activeInHierarchy && o.GetComponent<Toggle>() != null);
+		if(go == null) return false;
+
+		go.GetComponent<Toggle>().isOn = !go.GetComponent<Toggle>().isOn;
+		return click(new[] { "ClickToggle" + name });
+	}
+
+	// Calls the method on the first of the scene's scripts that has it, as a button would: a whole
+	// number goes to any parameter, another word to a string one. A returned value is printed.
 	static bool click(string[] words) {
 		foreach(GameObject go in Engine.sceneObjects) {
 			foreach(MonoBehaviour script in go.GetComponents<MonoBehaviour>()) {
 				foreach(MethodInfo m in script.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)) {
 					if(m.Name != words[0] || m.DeclaringType.Namespace != null) continue;
 
-					ParameterInfo[] ps = m.GetParameters();
-					object[] args = new object[ps.Length];
-					for(int i = 0; i < ps.Length; i++) {
-						int n;
-						if(i + 1 < words.Length && int.TryParse(words[i + 1], out n)) args[i] = Convert.ChangeType(n, ps[i].ParameterType);
-						else if(ps[i].HasDefaultValue) args[i] = ps[i].DefaultValue;
-						else return false;
-					}
-					m.Invoke(script, args);
+					object[] args = arguments(m.GetParameters(), words);
+					if(args == null) continue;
+					object result = m.Invoke(script, args);
+					if(m.ReturnType != typeof(void)) Console.WriteLine("  = " + result);
 					return true;
 				}
 			}
 		}
 		return false;
+	}
+
+	static object[] arguments(ParameterInfo[] ps, string[] words) {
+		object[] args = new object[ps.Length];
+		for(int i = 0; i < ps.Length; i++) {
+			int n;
+			if(i + 1 < words.Length && int.TryParse(words[i + 1], out n)) args[i] = Convert.ChangeType(n, ps[i].ParameterType);
+			else if(i + 1 < words.Length && ps[i].ParameterType == typeof(string)) args[i] = words[i + 1];
+			else if(i + 1 >= words.Length && ps[i].HasDefaultValue) args[i] = ps[i].DefaultValue;
+			else return null;
+		}
+		return args;
 	}
 
 	static void show() {
@@ -75,10 +97,14 @@ public static class Program {
 			if(toggle != null) Console.WriteLine("  " + go.name + ": " + (toggle.isOn ? "on" : "off"));
 			if(go.GetComponent<Button>() != null) Console.WriteLine("  [" + go.name + "]");
 			if(image != null && image.enabled) Console.WriteLine("  " + go.name + ": " + Math.Round(image.transform.localScale.x * 100f) + "%");
-			if(go.GetComponent<Hero>() != null || go.GetComponent<EnemyBoss>() != null) Console.WriteLine("  " + go.name + " at " + go.transform.position);
+			if(go.GetComponent<BoxCollider2D>() != null) Console.WriteLine("  " + go.name + " at " + go.transform.position);
 		}
+		if(AudioSource.played.Count > 0) Console.WriteLine("  sounds: " + string.Join(", ", AudioSource.played.Distinct()));
+		if(AdsManager.shown.Count > 0) Console.WriteLine("  ads: " + string.Join(", ", AdsManager.shown));
 		if(Application.openedURL != null) Console.WriteLine("  opened " + Application.openedURL);
 		if(Application.quitRequested) Console.WriteLine("  quit");
 		Application.openedURL = null;
+		AudioSource.played.Clear();
+		AdsManager.shown.Clear();
 	}
 }

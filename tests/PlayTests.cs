@@ -4,6 +4,31 @@ using Xunit;
 
 public class PlayTests : GameTest {
 
+	#region Sound
+	[Fact]
+	public void playSoundFollowsSavedSettingsAndTheStage() {
+		PlayerPrefs.SetString("sound_on", "off");
+		PlayerPrefs.SetString("music_on", "off");
+		PlayerPrefs.SetInt("current_stage", 4);
+		play();
+		SoundManager sound = SoundManager.instance;
+		Assert.False(isOn(sound.toggleSoundOb));
+		Assert.False(isOn(sound.toggleMusicOb));
+		Assert.False(sound.backgrounds[1].isPlaying);
+		sound.playHeroHu();
+		Assert.False(sound.heroHu.isPlaying);
+
+		sound.toggleSound(true);
+		sound.playHeroHu();
+		Assert.True(sound.heroHu.isPlaying);
+		sound.toggleMusic(true);
+		Assert.True(sound.backgrounds[1].isPlaying);
+		sound.toggleMusic(false);
+		Assert.False(sound.backgrounds[1].isPlaying);
+		Assert.Equal("off", PlayerPrefs.GetString("music_on"));
+	}
+	#endregion
+
 	#region Weapons
 	[Fact]
 	public void eachFireMethodPutsItsWeaponInPlayUntilItGoes() {
