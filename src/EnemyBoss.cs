@@ -88,7 +88,7 @@ public class EnemyBoss : MonoBehaviour {
 	#region Private functions
 
 	private void startAutoFly() {
-		int lineIndex = (int)UnityEngine.Random.Range(0f, 3f);
+		int lineIndex = UnityEngine.Random.Range(0, 3);
 		// The target x lies within the last 3 units before the screen's right edge.
 		float posX = UnityEngine.Random.Range(Config.vBottomRight.x - 3f, Config.vBottomRight.x);
 		float posY = Config.heroLinesY[lineIndex];

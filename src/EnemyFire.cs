@@ -78,7 +78,7 @@ public class EnemyFire : MonoBehaviour {
 	#region Private functions
 
 	private void startAutoFly() {
-		int lineIndex = (int)UnityEngine.Random.Range(0f, 3f);
+		int lineIndex = UnityEngine.Random.Range(0, 3);
 		// The target x is anywhere from 3 to the screen's right edge.
 		float posX = UnityEngine.Random.Range(3f, Config.vBottomRight.x);
 		float posY = Config.heroLinesY[lineIndex];

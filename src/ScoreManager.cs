@@ -77,11 +77,13 @@ public class ScoreManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each call adds coinCount and both bonuses to totalCoin again and starts another reveal.
+	/// Each call adds coinCount and both bonuses to the stored total again and starts another reveal.
 	/// Stage index 2, one boss and 35 coins give a level bonus of 60, a boss bonus of 20 and a
 	/// stage total of 115.
 	/// </summary>
 	public void updatePanelScore() {
+		// Coins spent or granted since the scene started are in the stored total.
+		loadScoreFromRef();
 		totalCoin += coinCount;
 		
 		bossBonusCoin = EnemyWeaponManager.instance.getNumOfBosses() * 20;
@@ -127,7 +129,13 @@ public class ScoreManager : MonoBehaviour {
 			
 			case 2:
 				SoundManager.instance.playCoin();
-				txtBossBonusCoin.text = bossBonusCoin.ToString("### ###");
+				
+				if (bossBonusCoin == 0) {
+					txtBossBonusCoin.text = "0";
+				}
+				else {
+					txtBossBonusCoin.text = bossBonusCoin.ToString("### ###");
+				}
 			break;
 			
 			case 3:

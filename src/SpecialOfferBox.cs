@@ -82,7 +82,9 @@ public class SpecialOfferBox : MonoBehaviour {
 			Application.OpenURL(otherURL);
 		}
 		
-		// The coins are granted 0.5 s after the store link is opened.
+		// The coins are granted 0.5 s after the store link is opened; a second tap before then
+		// replaces the pending grant.
+		CancelInvoke("showGot1000coins");
 		Invoke("showGot1000coins", 0.5f);
 	}
 	

@@ -275,6 +275,11 @@ public class PlayTests : GameTest {
 		Assert.True(Config.isPlayingGame());
 		Assert.True(GameManager.instance.isSavedMe());
 		Assert.Equal(1f, bar(PowerManager.instance.lifeLine));
+
+		// The tally adds to what is left after the spend, not to the total at the stage's start.
+		GameManager.instance.endGame();
+		Engine.run(3f);
+		Assert.Equal(120, coins);
 	}
 
 	[Fact]
