@@ -1,7 +1,6 @@
 using SmartLocalization;
 using UnityEngine;
 using UnityEngine.UI;
-using SmartLocalization;
 
 /// <summary>
 /// A boss moves toward a random lane target, fires on timers and reports its life fraction to

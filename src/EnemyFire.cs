@@ -1,7 +1,6 @@
 using SmartLocalization;
 using UnityEngine;
 using UnityEngine.UI;
-using SmartLocalization;
 
 /// <summary>
 /// A regular enemy that is hidden on death and brought back 10 s later instead of being destroyed.

@@ -3,9 +3,6 @@ using UnityEngine.SceneManagement;
 
 public class GameHelper : MonoBehaviour
 {
-	public GameHelper ()
-	{
-	}
 	public static void hideEnemy(GameObject go, bool setInActive = true)
 	{
 		// Only x changes; it goes to -20, while weapons go to +20, so y and z keep their values.

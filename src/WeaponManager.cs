@@ -157,7 +157,7 @@ public class WeaponManager : MonoBehaviour {
 			SoundManager.instance.playDragonRecall();
 
 			// Hide weapon
-			GameObject weapon = Instantiate(weaponTrunkSword, pos, Quaternion.identity) as GameObject;
+			GameObject weapon = Instantiate(weaponTrunkSword, pos, Quaternion.identity);
 			// The instance removes itself after 2.5 s. The other timed weapons use their own
 			// lifetimes: 6 s for big ki, 3.5 s for Gogeta and Gohan.
 			Destroy(weapon, 2.5f);
@@ -236,7 +236,7 @@ public class WeaponManager : MonoBehaviour {
 			SoundManager.instance.playDragonRecall();
 
 			// Hide weapon
-			GameObject weapon = Instantiate(weaponBigKi, pos, Quaternion.identity) as GameObject;
+			GameObject weapon = Instantiate(weaponBigKi, pos, Quaternion.identity);
 			Destroy(weapon, 6f);
 		}
 	}
@@ -385,7 +385,7 @@ public class WeaponManager : MonoBehaviour {
 			SoundManager.instance.playDragonRecall();
 
 			// Hide weapon
-			GameObject weapon = Instantiate(weaponFinalFlashBomp, pos, Quaternion.identity) as GameObject;
+			GameObject weapon = Instantiate(weaponFinalFlashBomp, pos, Quaternion.identity);
 			Destroy(weapon, 2.5f);
 		}
 	}
@@ -401,7 +401,7 @@ public class WeaponManager : MonoBehaviour {
 			SoundManager.instance.playDragonRecall();
 
 			// Hide weapon
-			GameObject weapon = Instantiate(weaponGogetaKameha, pos, Quaternion.identity) as GameObject;
+			GameObject weapon = Instantiate(weaponGogetaKameha, pos, Quaternion.identity);
 			Destroy(weapon, 3.5f);
 		}
 	}
@@ -417,7 +417,7 @@ public class WeaponManager : MonoBehaviour {
 			SoundManager.instance.playDragonRecall();
 
 			// Hide weapon
-			GameObject weapon = Instantiate(weaponGohanKameha, pos, Quaternion.identity) as GameObject;
+			GameObject weapon = Instantiate(weaponGohanKameha, pos, Quaternion.identity);
 			Destroy(weapon, 3.5f);
 
 		}
