@@ -187,20 +187,19 @@ public class MarketEventHandler : MonoBehaviour {
 	/// </summary>
 	public void buySSJGoku(int level, int price, int cIndex = 0) {
 		
-		int topPrice = price;
 		string levelString;
 		
-		int newIndex = 0;
-		int bezIndex = 0;
+		int gokuLevel = 0;
+		int vegetaLevel = 0;
 		bool isBlockUpgrade = false;
 		int currentLevel = Config.getMaxSuperSaiyanLevelByIndex(cIndex);
 		
 		if (cIndex == 2) {
-			newIndex = Config.getMaxSuperSaiyanLevelByIndex(0);
-			bezIndex = Config.getMaxSuperSaiyanLevelByIndex(1);
+			gokuLevel = Config.getMaxSuperSaiyanLevelByIndex(0);
+			vegetaLevel = Config.getMaxSuperSaiyanLevelByIndex(1);
 			
 			// Upgrading character 2 to level 5 needs both index 0 and index 1 at level 5 or above.
-			if (newIndex < level || bezIndex < level) {
+			if (gokuLevel < level || vegetaLevel < level) {
 				isBlockUpgrade = true;
 			}
 		}
@@ -213,11 +212,10 @@ public class MarketEventHandler : MonoBehaviour {
 			MessageBox.instance.showInfoBox ("Gok.Z and Veget.Z level " + level.ToString() + " are required to upgrade", "OK");
 		}
 		else if (currentLevel < level - 1) {
-			int tempD = level-1;
-			MessageBox.instance.showInfoBox ("Level " + tempD.ToString() + " is required to upgrade to level " + level.ToString(), "OK");
+			MessageBox.instance.showInfoBox ("Level " + (level - 1).ToString() + " is required to upgrade to level " + level.ToString(), "OK");
 		}
-		else if (topPrice <= totalCoin) {
-			totalCoin -= topPrice;
+		else if (price <= totalCoin) {
+			totalCoin -= price;
 			saveTotalCoinToRef();
 			
 			Config.setMaxSuperSaiyanLevel(level, cIndex);

@@ -106,9 +106,7 @@ public class SoundManager : MonoBehaviour {
 	private int getBackgroundMusicIndex() {
 		// The track follows the stage, so stage 5 with 3 tracks plays index 2. backgrounds must
 		// not be empty.
-		int randIndex = Config.getCurrentStage() % backgrounds.Length;
-		
-		return randIndex;
+		return Config.getCurrentStage() % backgrounds.Length;
 	}
 	
 	/// <summary>

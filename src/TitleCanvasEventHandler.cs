@@ -92,9 +92,7 @@ public class TitleCanvasEventHandler : MonoBehaviour {
 	private int getBackgroundMusicIndex() {
 		// Uses the same stage-based track choice as SoundManager, so backgrounds must not be
 		// empty.
-		int randIndex = Config.getCurrentStage() % backgrounds.Length;
-		
-		return randIndex;
+		return Config.getCurrentStage() % backgrounds.Length;
 	}
 	
 	public void pauseBgMusic() {
